@@ -1,6 +1,5 @@
-// The start: the engine's part for the game's scripts. It builds the scene as a scene file would, runs
-// frames of 1/60 s, sends each typed button message to the GameController ("wait S" lets S seconds
-// pass) and prints the screen after each line.
+// The start, the engine's part: builds the scene, runs frames of 1/60 s, sends each typed line to the
+// GameController as a button's message ("wait S" lets S seconds pass) and prints the screen.
 using System;
 using UnityEngine;
 
@@ -76,17 +75,14 @@ public class Program
 	// The shown panels, the labels, then each spawned object that is out of its pool.
 	static void PrintScreen()
 	{
-		string panels = "panels:";
-		foreach (GameObject panel in new GameObject[] { controller.startBG, controller.helpBG, controller.quitBG, controller.overBG.gameObject, controller.pauseBG.gameObject })
-			if (panel.activeSelf)
-				panels += " " + panel.name;
-		Console.WriteLine(panels);
-		string labels = "labels:";
-		foreach (tk2dTextMesh label in new tk2dTextMesh[] { controller.startBest, controller.top1, controller.top2, controller.top3 })
-			labels += " " + label.gameObject.name + " " + label.text;
-		Console.WriteLine(labels);
+		string panels = "panels:", labels = "\nlabels:", objects = "";
 		foreach (GameObject go in Engine.scene)
-			if (go.activeSelf && go.GetComponent<EnemyMove>() != null)
-				Console.WriteLine(go.name + " " + go.GetComponent<tk2dSprite>().sprite + " at " + go.transform.position + " scale " + go.transform.localScale.x);
+			if (go.activeSelf && go.name.EndsWith("BG"))
+				panels += " " + go.name;
+			else if (go.GetComponent<tk2dTextMesh>() != null)
+				labels += " " + go.name + " " + go.GetComponent<tk2dTextMesh>().text;
+			else if (go.activeSelf && go.GetComponent<EnemyMove>() != null)
+				objects += "\n" + go.name + " " + go.GetComponent<tk2dSprite>().sprite + " at " + go.transform.position + " scale " + go.transform.localScale.x;
+		Console.WriteLine(panels + labels + objects);
 	}
 }

@@ -2,9 +2,7 @@ using UnityEngine;
 
 public class BackgroundMusicController : MonoBehaviour
 {
-    /// <summary>
-    /// Shared instance, filled on first use as EffectMusicController's is.
-    /// </summary>
+    // Shared instance, filled on first use as EffectMusicController's is.
     private static BackgroundMusicController instance;
 
     public static BackgroundMusicController Instance

@@ -102,7 +102,7 @@ public class GameController : MonoBehaviour
         BackgroundMusicController.Instance.Play(gameMusic);
         overBG.gameObject.SetActive (false);
         startBG.gameObject.SetActive (false);
-        GameEventManager.triggergameStart();
+        GameEventManager.triggerGameStart();
 
     }
     private void pauseButton()

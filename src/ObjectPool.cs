@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Keeps a pool of inactive copies for each prefab. Spawn reuses the last recycled copy before it
-/// instantiates a new one.
+/// Inactive copies of each prefab; Spawn reuses the last one recycled before it instantiates.
 /// </summary>
 public static class ObjectPool
 {

@@ -1,9 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Holds the background-music and sound-effect states, saved in PlayerPrefs. A missing key reads as
-/// 0, turnOn.
-/// </summary>
+// The background-music and sound-effect states, saved in PlayerPrefs; a missing key reads as turnOn.
 public class PlayerPrefsController
 {
     private static PlayerPrefsController instance;

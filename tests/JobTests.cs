@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // The jobs as their user runs them: typed lines in, the printed screen out, in a fresh working folder.
@@ -28,6 +31,23 @@ public class JobTests
 			Assert.Equal(0, game.ExitCode);
 			return output.Split("\n> ");
 		}
+	}
+
+	// The heights of a prefab's objects on a screen; every object shown keeps the spawn rules.
+	static List<float> Heights(string screen, string prefab)
+	{
+		string at = @" at \(-?(0|40|80|120|160|200|240), (?<y>\S+), -1\) scale ";
+		MatchCollection shown = Regex.Matches(screen, @"(?<n>rock|enemy)\(Clone\) knoc \([1-3]\)" + at + @"1$|(?<n>fish)\(Clone\) fish \([1-5]\)" + at + @"0\.9$", RegexOptions.Multiline);
+		Assert.Equal(Regex.Matches(screen, "Clone").Count, shown.Count);
+		List<float> heights = new List<float>();
+		foreach (Match m in shown)
+		{
+			float y = float.Parse(m.Groups["y"].Value);
+			Assert.InRange(y, -700, 700);
+			if (m.Groups["n"].Value == prefab)
+				heights.Add(y);
+		}
+		return heights;
 	}
 
 	[Fact]
@@ -67,5 +87,32 @@ public class JobTests
 	public void ShareAndFeedbackRunWithoutError()
 	{
 		Assert.StartsWith("fankui\npanels: startBG\n", Run(NewFolder(""), "ShareButton\nfankui\n")[2]);
+	}
+
+	[Fact]
+	public void NewGameSpawnsRocksEnemiesAndFishThatRiseAndGoBackToTheirPools()
+	{
+		string[] screens = Run(NewFolder(""), "newGame\nwait 0.9\nwait 0.2\nwait 3\nwait 4\n");
+		Assert.StartsWith("newGame\nBackgroundMusic: plays gameMusic at volume 0.5\n", screens[1]);
+		Assert.Contains("panels:\n", screens[1]);
+		Assert.Empty(Heights(screens[2], "rock"));
+		Assert.InRange(Assert.Single(Heights(screens[3], "rock")), -700, -600);
+		float enemy = Assert.Single(Heights(screens[4], "enemy"));
+		Assert.Empty(Heights(screens[4], "fish"));
+		Assert.Single(Heights(screens[5], "fish"));
+		Assert.InRange(Heights(screens[5], "enemy").Max() - enemy, 1119, 1121);
+		Assert.Equal(3, Heights(screens[5], "rock").Count);
+	}
+
+	[Fact]
+	public void PauseFreezesMovementAndSpawningUntilContinue()
+	{
+		string[] screens = Run(NewFolder(""), "newGame\nwait 2\npauseButton\nwait 5\npauseContinue\nwait 1\n");
+		Assert.StartsWith("pauseButton\npanels: pauseBG\n", screens[3]);
+		Assert.Equal(screens[3].Substring(12), screens[4].Substring(7));
+		Assert.StartsWith("pauseContinue\npanels:\n", screens[5]);
+		List<float> rocks = Heights(screens[6], "rock");
+		Assert.Equal(2, rocks.Count);
+		Assert.True(rocks.Max() > Assert.Single(Heights(screens[4], "rock")) + 250);
 	}
 }

@@ -63,7 +63,6 @@ namespace UnityEngine
 					copy = clone;
 			}
 			go.transform.position = position;
-			go.transform.localScale = source.transform.localScale;
 			go.SetActive(source.gameObject.activeSelf);
 			return copy;
 		}
@@ -256,8 +255,7 @@ namespace UnityEngine
 		// An AudioClip named path where a file of that name lies in Resources/ beside the program.
 		public static Object Load(string path)
 		{
-			string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
-			if (!Directory.Exists(folder) || Directory.GetFiles(folder, path + ".*").Length == 0)
+			if (Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources"), path + ".*").Length == 0)
 				return null;
 			AudioClip clip = new AudioClip();
 			clip.name = path;
@@ -309,8 +307,7 @@ namespace UnityEngine
 		public static List<GameObject> scene = new List<GameObject>();
 		internal static List<Routine> routines = new List<Routine>();
 
-		// One frame: Start before a component's first Update, Update while its object is active (checked
-		// before each call), then the coroutines whose wait has passed.
+		// Start before a first Update, Update while the object is active, then coroutines whose wait passed.
 		public static void RunFrame(float length)
 		{
 			Time.deltaTime = length * Time.timeScale;
