@@ -123,11 +123,11 @@ public class GameController : MonoBehaviour
         // Time is restored before ending the game, else the next game would start frozen.
         Time.timeScale = 1;
 
-        BackgroundMusicController.Instance.Play(startMusic);
         pauseBG.gameObject.SetActive(false);
         // The GameOver subscribers stop the spawn coroutines, and this class's GameOver runs as
-        // well.
+        // well, playing overMusic; startMusic follows it.
         GameEventManager.triggerGameOver();
+        BackgroundMusicController.Instance.Play(startMusic);
         overBG.gameObject.SetActive(false);
         startBG.gameObject.SetActive(true);
     }

@@ -4,8 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// What no typed line reaches, on one scene built by the start, in one class: the engine and the game
-// keep static state.
+// What no typed line reaches, on one scene built by the start: the engine and the game keep static state.
 public class InProcessTests
 {
 	static InProcessTests()

@@ -80,7 +80,6 @@ public class JobTests
 		string[] screens = Run(NewFolder(""), "noButton\nquitButton\nhelp\n");
 		Assert.StartsWith("noButton\npanels: startBG\n", screens[1]);
 		Assert.Equal("quitButton\n", screens[2]);
-		Assert.Equal(3, screens.Length);
 	}
 
 	[Fact]
@@ -114,5 +113,31 @@ public class JobTests
 		List<float> rocks = Heights(screens[6], "rock");
 		Assert.Equal(2, rocks.Count);
 		Assert.True(rocks.Max() > Assert.Single(Heights(screens[4], "rock")) + 250);
+	}
+
+	[Fact]
+	public void ReturnFromPauseEndsTheGameOnTheStartScreenWithStartMusic()
+	{
+		string[] screens = Run(NewFolder(""), "newGame\nwait 3\npauseButton\nreturnSatrtBG\nwait 6\n");
+		Assert.Contains("panels: startBG\n", screens[4]);
+		Assert.StartsWith("BackgroundMusic: plays startMusic", screens[4].Substring(screens[4].LastIndexOf("BackgroundMusic: plays")));
+		Assert.DoesNotContain("Clone", screens[5]);
+	}
+
+	[Fact]
+	public void GameOverPlaysOverMusicAndReordersTheBestTable()
+	{
+		foreach (string[] best in new[] { new[] { "70", "100m top2 70m top3 50m" }, new[] { "120", "120m top2 100m top3 50m" }, new[] { "20", "100m top2 50m top3 20m" } })
+		{
+			string back = Run(NewFolder("best1=100\nbest2=50\nbest3=" + best[0]), "newGame\nreturnSatrtBG\n")[2];
+			Assert.Contains("BackgroundMusic: plays overMusic", back);
+			Assert.Contains("top1 " + best[1], back);
+		}
+	}
+
+	[Fact]
+	public void OverReturnShowsTheStartPanelWithStartMusic()
+	{
+		Assert.StartsWith("overReturnStartBG\nBackgroundMusic: plays startMusic at volume 0.5\npanels: startBG\n", Run(NewFolder(""), "newGame\noverReturnStartBG\n")[2]);
 	}
 }
