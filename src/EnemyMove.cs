@@ -20,7 +20,7 @@ public class EnemyMove : MonoBehaviour
 	
 	private void Fly()
 	{
-		Vector3 dir=new Vector3();
+		Vector3 dir;
 		if (ran>0) {
 			dir=new Vector3(-1,-1,0);
 		}

@@ -40,8 +40,7 @@ public class GameController : MonoBehaviour
 
     private void ShareButton()
     {
-        string messageText = null;
-        messageText = "我在“游泳达人”中下游了" + PlayerPrefs.GetInt("bestscore") + "米!你能超过我么？来试试吧！";
+        string messageText = "我在“游泳达人”中下游了" + PlayerPrefs.GetInt("bestscore") + "米!你能超过我么？来试试吧！";
     }
 
     private void fankui()
