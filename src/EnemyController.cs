@@ -77,8 +77,8 @@ public class EnemyController : MonoBehaviour
 			ran=Random.Range(-6,7);
 			GameObject temp=gui.Spawn(new Vector3(ran*40,-700,-1)).gameObject;
 			// Fish sprites 1..5, scaled to 0.9.
-			temp.gameObject.GetComponent<tk2dSprite>().SetSprite("fish ("+Random.Range(1,6).ToString()+")");
-            temp.gameObject.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+			temp.GetComponent<tk2dSprite>().SetSprite("fish ("+Random.Range(1,6).ToString()+")");
+            temp.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 			 yield return new WaitForSeconds (8f);
 		}
 	}
